@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class ParallaxLoop : MonoBehaviour
+{
+    #region Private Attributes
+    private float maxPosition = -32;
+    #endregion Private Attributes
+    #region Public Attributes
+    public float speed = 0.1f;
+    #endregion Public Attributes
+    #region Init / Update
+    void FixedUpdate()
+    {
+       
+        gameObject.transform.position -= new Vector3(speed, 0, 0);
+
+        if(gameObject.transform.position.x < maxPosition)
+            gameObject.transform.position = new Vector3(maxPosition * -1, 0, 0);
+    }
+    #endregion Init / Update
+}
