@@ -203,7 +203,7 @@ public class Animator : Component {
 
     internal void Tick() {
         if (state == clip.state && (time += Engine.step) >= clip.length) {
-            state = "";
+            Play("");
             gameObject.SendMessage(clip.method);
         }
     }
