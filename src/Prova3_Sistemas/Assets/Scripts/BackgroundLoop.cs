@@ -12,7 +12,7 @@ public class BackgroundLoop : MonoBehaviour
     #region Init / Update
     void FixedUpdate()
     {
-        position += (float) speed * 0.01f;
+        position += speed * 0.01f;
         if(position > 1) {
             position--;
         }
