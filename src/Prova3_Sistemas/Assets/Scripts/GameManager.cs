@@ -61,8 +61,8 @@ public class GameManager : MonoBehaviour {
             Destroy(rock);
         }
         GameObject[] allCachoeiras = GameObject.FindGameObjectsWithTag("Cachoeira");
-        foreach(GameObject rock in allCachoeiras) {
-            Destroy(rock);
+        foreach(GameObject waterfall in allCachoeiras) {
+            Destroy(waterfall);
         }
     }
 
