@@ -1,4 +1,4 @@
-// A test a job of ../shared/jobs.md, through the example.
+// One test a job of the game, played through the example.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
