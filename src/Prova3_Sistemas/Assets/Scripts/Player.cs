@@ -102,5 +102,5 @@ public class Player : MonoBehaviour
             }
         }
     }
-    #endregion Colision Methods
+    #endregion Collision Methods
 }

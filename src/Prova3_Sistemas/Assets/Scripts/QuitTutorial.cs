@@ -9,5 +9,5 @@ public class QuitTutorial : MonoBehaviour
             SceneManager.LoadScene("Game");
         }
     }
-    #endregion End/Update
+    #endregion Init/Update
 }
